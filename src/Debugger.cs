@@ -42,12 +42,14 @@ namespace Telvano.Debugging {
             }
             
             init = true;
+            if (OnInitCallback != null) OnInitCallback();
 
             Debug.Log("Debugger initialized successfully!");
         }
 
         public static string GetColor(string type) {
             if (DebugColors.ContainsKey(type)) return DebugColors[type];
+            else if (ExtColorsCall != null) return ExtColorsCall(type);
             else return "888888";
         }
 
